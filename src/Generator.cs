@@ -180,9 +180,10 @@ namespace DocGen
 						// If template in project level is not found search for document template id in document level if existis
 						int iProjectDocNumberTemplate=-1;
 						int iIsProjChangeNumLogic=-1;
-						if(oDS1 != null && oDS1.Tables.Count > 1 && oDS1.Tables[1].Rows.Count > 0)
+						if(oDS1 != null && oDS1.Tables.Count > 1)
 						{
-							Int32.TryParse(oDS1.Tables[1].Rows[0]["DOC_NUM_TMPL_ID"].ToString(),out iProjectDocNumberTemplate);
+							if(oDS1.Tables[1].Rows.Count > 0)
+								Int32.TryParse(oDS1.Tables[1].Rows[0]["DOC_NUM_TMPL_ID"].ToString(),out iProjectDocNumberTemplate);
 							if(iProjectDocNumberTemplate > 0)
 							{
 								// template is found in the document level, Now we should determine whether or not document template can be changed
@@ -202,8 +203,8 @@ namespace DocGen
 							}
 							else // Template is not found in the project or document level, show this generic template
 							{
-								// The generic template is used when the document level has a row
-								// but no positive template id.
+								// The generic template is used when the document level has no row
+								// or no positive template id.
 								iRetVal = oNumGen.Generate(Convert.ToInt32(NucleusEnumerators.Nucleus_Objects.Nucleus_ORDER_DOC),strModuleName, Type.Missing,ref strNextDocumentNo, ref rsErr, oDsMapField,ref roDsUpdateFlag, ref iTempTemplateId, false);
 								if(iRetVal < 1 )				
 								{										
