@@ -46,7 +46,7 @@ namespace DocGen.Tests
 			Assert.Equal((int)Constants.OperationStatus.SUCCESS, oForm.OperationStatus);
 			Assert.Equal("N53-1", oForm.DocumentNumber);
 			Assert.Equal(53, oForm.TemplateId);
-			Assert.Equal(0, oForm.oDsUpdateFlag.Tables.Count);
+			Assert.Empty(oForm.oDsUpdateFlag.Tables);
 		}
 
 		/// <summary>

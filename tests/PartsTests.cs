@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using NumberGenerator;
 using Shared;
 using Xunit;
@@ -41,6 +42,23 @@ namespace DocGen.Tests
 			Assert.Equal("ann/ACME/{UNKNOWN}/0002", sNumber);
 			Assert.Equal(61, iTemplateId);
 			Assert.Equal(2, LastNumber(61));
+		}
+
+		[Fact]
+		public void NumberGen_NeverIssuesANumberTwice()
+		{
+			Template(63, 900, "{NUMBER}");
+			string[] asNumbers = Enumerable.Range(0, 20).AsParallel().WithDegreeOfParallelism(4).Select(i =>
+			{
+				Tools oOwn = new Tools(Connection, "tester", "DocGenTests");
+				string sNumber = "", sErr = "";
+				int iTemplateId = 0;
+				new NumberGen(ref oOwn).Generate(63, "TEMPLATE", System.Type.Missing, ref sNumber, ref sErr, null, ref iTemplateId);
+				return sNumber;
+			}).ToArray();
+
+			Assert.Equal(20, asNumbers.Distinct().Count(n => n != ""));
+			Assert.Equal(20, LastNumber(63));
 		}
 
 		[Fact]

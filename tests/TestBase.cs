@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using DevExpress.StandIn;
 using DocGen;
@@ -66,26 +67,41 @@ namespace DocGen.Tests
 		}
 
 		/// <summary>
-		/// Runs the call; once a frmDocGen shows, the user acts on it. A form the user leaves open
-		/// is hidden, so a broken button fails the test instead of hanging it.
+		/// Runs the call; once a frmDocGen shows, the user acts on it. A form the user leaves open is
+		/// hidden and any other window closed, so a fault fails the test instead of hanging it.
 		/// </summary>
 		protected static T WithDialog<T>(Func<T> voCall, Action<frmDocGen> voUser)
 		{
+			Exception oFailure = null;
+			bool bActed = false;
+			T oResult;
 			using (Timer oTimer = new Timer { Interval = 100 })
 			{
 				oTimer.Tick += (s, e) =>
 				{
+					foreach (Form oOther in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !(f is frmDocGen)).ToArray())
+					{
+						oFailure = oFailure ?? new InvalidOperationException("A window opened: " + oOther.Text);
+						oOther.Close();
+					}
 					frmDocGen oForm = Application.OpenForms.OfType<frmDocGen>().FirstOrDefault(f => f.Visible);
 					if (oForm == null)
 						return;
-					oTimer.Stop();
-					voUser(oForm);
+					if (!bActed)
+					{
+						bActed = true;
+						try { voUser(oForm); }
+						catch (Exception ex) { oFailure = ex; }
+					}
 					if (oForm.Visible)
 						oForm.Hide();
 				};
 				oTimer.Start();
-				return voCall();
+				oResult = voCall();
 			}
+			if (oFailure != null)
+				ExceptionDispatchInfo.Capture(oFailure).Throw();
+			return oResult;
 		}
 
 		protected static T Find<T>(Form voForm, string vsName) where T : Control
