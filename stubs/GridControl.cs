@@ -46,17 +46,11 @@ namespace DevExpress.XtraGrid
 {
 	public class GridControl : RowList
 	{
-		private object oDataSource;
-
 		public BaseView MainView { get; set; }
 		public List<BaseView> ViewCollection { get; } = new List<BaseView>();
 		public BaseView FocusedView { get { return MainView; } }
 
-		public object DataSource
-		{
-			get { return oDataSource; }
-			set { oDataSource = value; Bind(value, ((GridView)MainView).Columns); }
-		}
+		protected override IEnumerable<Column> BoundColumns { get { return ((GridView)MainView).Columns; } }
 
 		internal DataRow FocusedRow { get { return FocusedItem == null ? null : ((DataRowView)FocusedItem.Tag).Row; } }
 	}

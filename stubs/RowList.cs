@@ -50,10 +50,11 @@ namespace DevExpress.StandIn
 		public bool MultiSelect { get; set; }
 	}
 
-	public class RowList : Control, ISupportInitialize
+	public abstract class RowList : Control, ISupportInitialize
 	{
 		private readonly ListView oList = new ListView();
 		private ListViewItem oFocused;
+		private object oDataSource;
 
 		public RowList()
 		{
@@ -70,13 +71,22 @@ namespace DevExpress.StandIn
 		public void BeginInit() { }
 		public void EndInit() { }
 
+		/// <summary>The columns that may show.</summary>
+		protected abstract IEnumerable<Column> BoundColumns { get; }
+
 		/// <summary>
-		/// Shows one item per row of the view (a DataView), with the visible columns in their
-		/// VisibleIndex order, and focuses the first row.
+		/// A DataView: shows one item per row, with the visible columns in their VisibleIndex
+		/// order, and focuses the first row.
 		/// </summary>
-		protected void Bind(object voDataSource, IEnumerable<Column> voColumns)
+		public object DataSource
 		{
-			Column[] aoShown = voColumns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToArray();
+			get { return oDataSource; }
+			set { oDataSource = value; Bind(value); }
+		}
+
+		private void Bind(object voDataSource)
+		{
+			Column[] aoShown = BoundColumns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToArray();
 			ClearRows();
 			oList.Columns.Clear();
 			foreach (Column oCol in aoShown)

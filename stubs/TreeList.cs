@@ -53,8 +53,6 @@ namespace DevExpress.XtraTreeList
 
 	public class TreeList : RowList
 	{
-		private object oDataSource;
-
 		public TreeList()
 		{
 			Nodes = new TreeListNodes(this);
@@ -70,11 +68,7 @@ namespace DevExpress.XtraTreeList
 		public TreeListNodes Nodes { get; private set; }
 		public TreeListMultiSelection Selection { get; private set; }
 
-		public object DataSource
-		{
-			get { return oDataSource; }
-			set { oDataSource = value; Bind(value, Columns); }
-		}
+		protected override IEnumerable<Column> BoundColumns { get { return Columns; } }
 
 		internal IEnumerable<TreeListNode> AllNodes { get { return Items.Select(i => new TreeListNode(i)); } }
 
