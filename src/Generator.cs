@@ -173,6 +173,14 @@ namespace DocGen
 							iRetVal = oNumGen.Generate(iDocNumberTemplate, "TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId, false);
 						else
 							iRetVal = oNumGen.Generate(iDocNumberTemplate, "CAN_CHANGE_TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId,false);
+						if(iRetVal < 1 )
+						{
+							if(rsErr.Length > 0)
+							{
+								System.Windows.Forms.MessageBox.Show(rsErr,oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+							}
+							return returnFunction;
+						}
 						iTemplateId = iTempTemplateId;
 					}
 					else if(iGenKey > 0) // Project does not contain a number template Id, search for document level if exists
@@ -188,16 +196,14 @@ namespace DocGen
 							{
 								// template is found in the document level, Now we should determine whether or not document template can be changed
 								Int32.TryParse(oDS1.Tables[1].Rows[0]["CAN_CHANGE_NUM_LOGIC"].ToString(),out iIsProjChangeNumLogic);
-								// Only 0 and 1 start generation here; any other value leaves
-								// iRetVal from the GetData call, so the number is kept only if
-								// that value was at least 1 and a number was produced.
 								if(iIsProjChangeNumLogic == 0)
 									iRetVal = oNumGen.Generate(iProjectDocNumberTemplate, "TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId, false);
-								else if(iIsProjChangeNumLogic == 1)
+								else
 									iRetVal = oNumGen.Generate(iProjectDocNumberTemplate, "CAN_CHANGE_TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId,false);
-								if(iRetVal < 1 && rsErr.Trim().Length > 0)
+								if(iRetVal < 1)
 								{
-									System.Windows.Forms.MessageBox.Show(rsErr,oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+									if(rsErr.Trim().Length > 0)
+										System.Windows.Forms.MessageBox.Show(rsErr,oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 									return returnFunction;
 								}
 							}

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.IO;
 using Shared;
@@ -80,13 +81,29 @@ namespace DocGen.Tests
 			Assert.Equal(21, oDsUpdateFlag.Tables[0].Rows[0]["TEMPLATE_ID"]);
 		}
 
+		/// <summary>A project template that issues no number: the error is shown and -1 returned.</summary>
 		[Fact]
-		public void DocumentLevelTemplate_IsUsedWithoutAProjectTemplate()
+		public void ProjectTemplate_ThatFails_ReturnsMinusOne()
+		{
+			Exec("INSERT INTO ORDER_MASTER VALUES (1, 5)");
+			Exec("INSERT INTO DP_LEVEL_PROJECT VALUES (5, 21, 0)");
+
+			int iRet = 0;
+			Exception oShown = Record.Exception(() => WithDialog(() => iRet = Generate(Order(1, "", 0)), f => { }));
+			Assert.Equal(-1, iRet);
+			Assert.Equal("No numbering template for TEMPLATE 21.", sErr);
+			Assert.Equal("A window opened: DocGenTests", oShown?.Message);
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(2)]
+		public void DocumentLevelTemplate_IsUsedWithoutAProjectTemplate(int viCanChange)
 		{
 			Template(31, (int)Constants.Module.DOCUMENT, "D-{NUMBER:00}");
 			Exec("INSERT INTO ORDER_MASTER VALUES (1, 5)");
 			Exec("INSERT INTO GENEALOGY VALUES (7, 'P5/D7')");
-			Exec("INSERT INTO DP_LEVEL_DOC VALUES (7, 31, 0)");
+			Exec("INSERT INTO DP_LEVEL_DOC VALUES (7, 31, @p0)", viCanChange);
 
 			Assert.Equal(1, Generate(Order(1, "", 7)));
 			Assert.Equal("D-01", sNumber);
