@@ -170,6 +170,8 @@ namespace DocGen
                 // looked up and replaced instead of duplicated.
                 if (oDsMapFields == null || oDsMapFields.Tables.Count == 0)
                 {
+                    if (oDsMapFields == null)
+                        oDsMapFields = new DataSet();
                     oDsMapFields.Tables.Add();
                     oDsMapFields.Tables[0].Columns.Add("FIELD_NAME", typeof(string));
                     oDsMapFields.Tables[0].Columns.Add("VALUE", typeof(string));
@@ -179,8 +181,8 @@ namespace DocGen
                 }
                 DataRow odr = null;
                 // Rows.Find needs a primary key. A MapFields set supplied by the caller must
-                // already have one on FIELD_NAME, or Find throws and the click silently does
-                // nothing.
+                // already have one on FIELD_NAME, or Find throws and the click only shows the
+                // error.
                 odr = oDsMapFields.Tables[0].Rows.Find("LOGIN_NAME");
                 if (odr != null)
                 {
@@ -243,7 +245,7 @@ namespace DocGen
                 {
                     if (xtlLI.Selection[0] != null)
                         xtlLI.MakeNodeVisible(xtlLI.Selection[0]);
-                    if (Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()) > 0)
+                    if (xtlLI.Selection[0] != null && Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()) > 0)
                     {
                         // bIS_USED picks the Generate overload that also fills oDsUpdateFlag. The
                         // other overload leaves oDsUpdateFlag untouched.
@@ -277,8 +279,9 @@ namespace DocGen
                 // sets TemplateId to 0.
                 TemplateId = iTemp_Id;
             }
-            catch
+            catch (Exception exp)
             {
+                MessageBox.Show(exp.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
@@ -716,6 +719,8 @@ namespace DocGen
                 DataRow oRow = null;
                 if (oDsMapFields == null || oDsMapFields.Tables.Count == 0)
                 {
+                    if (oDsMapFields == null)
+                        oDsMapFields = new DataSet();
                     oDsMapFields.Tables.Add();
                     oDsMapFields.Tables[0].Columns.Add("FIELD_NAME", typeof(string));
                     oDsMapFields.Tables[0].Columns.Add("VALUE", typeof(string));
@@ -783,7 +788,7 @@ namespace DocGen
                         xtlLI.MakeNodeVisible(xtlLI.Selection[0]);
                     // ConvertToInt is used for the check, while the value passed to Generate still
                     // goes through Convert.ToInt32.
-                    if (oTools.ConvertToInt((xtlLI.Selection[0]["TEMPLATE_ID"]).ToString()) > 0)
+                    if (xtlLI.Selection[0] != null && oTools.ConvertToInt((xtlLI.Selection[0]["TEMPLATE_ID"]).ToString()) > 0)
                     {
                         if (bIS_USED)
                         {
@@ -812,7 +817,6 @@ namespace DocGen
             }
             catch (Exception exp)
             {
-                 // Unlike the OK handler, failures here are shown to the user.
                  MessageBox.Show(exp.Message,oTools.ApplicationName ,MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
             }
         }
