@@ -142,7 +142,7 @@ namespace DocGen
 					NumberGenerator.NumberGen oNumGen = new NumberGenerator.NumberGen(ref oTools);
 					
 					int iCanChangeNumLogic = -1;
-					int iDocNumberTemplate = 0;
+					int iProjectNumberTemplate = 0;
 					
 					// The second slot stays null when there is no positive genealogy key; the
 					// project query result is always read from Tables[0] and the document-level
@@ -162,17 +162,17 @@ namespace DocGen
 					iRetVal = oTools.GetData(oTools.Native,astrSqlSelect,ref oDS1,ref rsErr);
 					if(oDS1 != null && oDS1.Tables.Count > 0 && oDS1.Tables[0].Rows.Count > 0)
 					{
-						Int32.TryParse(oDS1.Tables[0].Rows[0]["PROJECT_NUM_TMPL_ID"].ToString(),out iDocNumberTemplate);
+						Int32.TryParse(oDS1.Tables[0].Rows[0]["PROJECT_NUM_TMPL_ID"].ToString(),out iProjectNumberTemplate);
 						Int32.TryParse(oDS1.Tables[0].Rows[0]["CAN_CHANGE_NUM_LOGIC"].ToString(),out iCanChangeNumLogic);
 					}
-					if(iDocNumberTemplate > 0)
+					if(iProjectNumberTemplate > 0)
 					{
 						// At this state we are certain that we have valid project template id so we will call it to do the number genaration 
 						// based  on the project template we determine whether or not the use have the rights to change the number logic
 						if(iCanChangeNumLogic == 0)
-							iRetVal = oNumGen.Generate(iDocNumberTemplate, "TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId, false);
+							iRetVal = oNumGen.Generate(iProjectNumberTemplate, "TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId, false);
 						else
-							iRetVal = oNumGen.Generate(iDocNumberTemplate, "CAN_CHANGE_TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId,false);
+							iRetVal = oNumGen.Generate(iProjectNumberTemplate, "CAN_CHANGE_TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId,false);
 						if(iRetVal < 1 )
 						{
 							if(rsErr.Length > 0)
@@ -186,20 +186,20 @@ namespace DocGen
 					else if(iGenKey > 0) // Project does not contain a number template Id, search for document level if exists
 					{						
 						// If template in project level is not found search for document template id in document level if existis
-						int iProjectDocNumberTemplate=-1;
-						int iIsProjChangeNumLogic=-1;
+						int iDocLevelNumberTemplate=-1;
+						int iDocLevelChangeNumLogic=-1;
 						if(oDS1 != null && oDS1.Tables.Count > 1)
 						{
 							if(oDS1.Tables[1].Rows.Count > 0)
-								Int32.TryParse(oDS1.Tables[1].Rows[0]["DOC_NUM_TMPL_ID"].ToString(),out iProjectDocNumberTemplate);
-							if(iProjectDocNumberTemplate > 0)
+								Int32.TryParse(oDS1.Tables[1].Rows[0]["DOC_NUM_TMPL_ID"].ToString(),out iDocLevelNumberTemplate);
+							if(iDocLevelNumberTemplate > 0)
 							{
 								// template is found in the document level, Now we should determine whether or not document template can be changed
-								Int32.TryParse(oDS1.Tables[1].Rows[0]["CAN_CHANGE_NUM_LOGIC"].ToString(),out iIsProjChangeNumLogic);
-								if(iIsProjChangeNumLogic == 0)
-									iRetVal = oNumGen.Generate(iProjectDocNumberTemplate, "TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId, false);
+								Int32.TryParse(oDS1.Tables[1].Rows[0]["CAN_CHANGE_NUM_LOGIC"].ToString(),out iDocLevelChangeNumLogic);
+								if(iDocLevelChangeNumLogic == 0)
+									iRetVal = oNumGen.Generate(iDocLevelNumberTemplate, "TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId, false);
 								else
-									iRetVal = oNumGen.Generate(iProjectDocNumberTemplate, "CAN_CHANGE_TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId,false);
+									iRetVal = oNumGen.Generate(iDocLevelNumberTemplate, "CAN_CHANGE_TEMPLATE", System.Type.Missing, ref strNextDocumentNo, ref rsErr, oDsMapField, ref roDsUpdateFlag, ref iTempTemplateId,false);
 								if(iRetVal < 1)
 								{
 									if(rsErr.Trim().Length > 0)
