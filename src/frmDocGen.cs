@@ -156,9 +156,9 @@ namespace DocGen
 		private void btnOk_Click(object sender, System.EventArgs e)
         {
 
-            string sMessage = string.Empty ;
-            string sProgressString = string.Empty;
-            int iGenTemplateId = -1;
+            string sNextDocumentNo = string.Empty ;
+            string sErrMsg = string.Empty;
+            int iRetVal = -1;
             int iTemp_Id = 0 ;
 
             try
@@ -251,22 +251,22 @@ namespace DocGen
                         // other overload leaves oDsUpdateFlag untouched.
                         if (bIS_USED)
                         {
-                            iGenTemplateId = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sMessage, ref sProgressString, oDsMapFields, ref oDsUpdateFlag, ref iTemp_Id, false);
+                            iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref oDsUpdateFlag, ref iTemp_Id, false);
                             // A return of -1 means no number was produced. The form stays open and
                             // OperationStatus keeps its previous value.
-                            if (iGenTemplateId != -1)
+                            if (iRetVal != -1)
                             {
-                                sDocumentNo = sMessage;
+                                sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
                                 this.Hide();
                             }
                         }
                         else
                         {
-                            iGenTemplateId = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sMessage, ref sProgressString, oDsMapFields, ref iTemp_Id);
-                            if (iGenTemplateId != -1)
+                            iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref iTemp_Id);
+                            if (iRetVal != -1)
                             {
-                                sDocumentNo = sMessage;
+                                sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
                                 this.Hide();
                             }
@@ -706,9 +706,9 @@ namespace DocGen
         private void xtlLI_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
 
-            string sMessage = string.Empty;
-            string sProgressString = string.Empty;
-            int iGenTemplateId = -1;
+            string sNextDocumentNo = string.Empty;
+            string sErrMsg = string.Empty;
+            int iRetVal = -1;
             int iTemp_Id = 0 ;
             NumberGenerator.NumberGen oNumGen = new NumberGenerator.NumberGen(ref oTools);
 
@@ -792,20 +792,20 @@ namespace DocGen
                     {
                         if (bIS_USED)
                         {
-                            iGenTemplateId = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sMessage, ref sProgressString, oDsMapFields, ref oDsUpdateFlag, ref iTemp_Id, false);
-                            if (iGenTemplateId != -1)
+                            iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref oDsUpdateFlag, ref iTemp_Id, false);
+                            if (iRetVal != -1)
                             {
-                                sDocumentNo = sMessage;
+                                sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
                                 this.Hide();
                             }
                         }
                         else
                         {
-                            iGenTemplateId = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sMessage, ref sProgressString, oDsMapFields, ref iTemp_Id);
-                            if (iGenTemplateId != -1)
+                            iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref iTemp_Id);
+                            if (iRetVal != -1)
                             {
-                                sDocumentNo = sMessage;
+                                sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
                                 this.Hide();
                             }
