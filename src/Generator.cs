@@ -242,7 +242,7 @@ namespace DocGen
 					{
 						if(strNextDocumentNo != "")
 						{
-							rsDocumentNo=strNextDocumentNo.ToString().Trim();
+							rsDocumentNo=strNextDocumentNo.Trim();
 						}
 					}
 					

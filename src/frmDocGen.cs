@@ -385,7 +385,6 @@ namespace DocGen
 
             string[] sFormat = new string[4];
 
-            string[] sFormat1 = new string[1];
             DataSet odsTemp = new DataSet();
             DataSet oDsMaster = new DataSet();
 
@@ -492,7 +491,6 @@ namespace DocGen
 
                 // The bound data is a copy, so changes in the grid do not reach odsTemp or
                 // oDsMaster.
-                oDsLine = new DataSet();
                 oDsLine = oDsMaster.Copy();
 
                 xtlLI.ClearNodes();
@@ -586,7 +584,6 @@ namespace DocGen
 					return;
 				}
 
-				sFormat = null;
 				sFormat = new string[2] ;
 				
 				sFormat[0] = "*, Select SERIAL_NO, RANGE_END From ORDER_LINE_DET Where ORDER_ID = " + iOrderID 
@@ -654,8 +651,6 @@ namespace DocGen
 					return ;
 				}
 				
-				sFormat = null;
-				sCommandText = null;
 				sFormat = new string[1] ;
 				sCommandText = new string[1] ;
 				
