@@ -105,7 +105,7 @@ namespace DocGen
 				// GetData must return exactly 1 to count as success; any other value returns -1
 				// and leaves whatever GetData wrote into rsErr.
 				iRetVal = oTools.GetData(oTools.Native,astrSqlSelect,ref oDS1,ref rsErr);
-				if(iRetVal != 1)
+				if(iRetVal != (int)Constants.OperationStatus.SUCCESS)
 				{
 					return returnFunction;
 				}

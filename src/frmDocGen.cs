@@ -254,7 +254,7 @@ namespace DocGen
                             iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref oDsUpdateFlag, ref iTemp_Id, false);
                             // A return of -1 means no number was produced. The form stays open and
                             // OperationStatus keeps its previous value.
-                            if (iRetVal != -1)
+                            if (iRetVal != (int)Constants.OperationStatus.ERROR)
                             {
                                 sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
@@ -264,7 +264,7 @@ namespace DocGen
                         else
                         {
                             iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref iTemp_Id);
-                            if (iRetVal != -1)
+                            if (iRetVal != (int)Constants.OperationStatus.ERROR)
                             {
                                 sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
@@ -788,7 +788,7 @@ namespace DocGen
                         if (bIS_USED)
                         {
                             iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref oDsUpdateFlag, ref iTemp_Id, false);
-                            if (iRetVal != -1)
+                            if (iRetVal != (int)Constants.OperationStatus.ERROR)
                             {
                                 sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
@@ -798,7 +798,7 @@ namespace DocGen
                         else
                         {
                             iRetVal = oNumGen.Generate(Convert.ToInt32(xtlLI.Selection[0]["TEMPLATE_ID"].ToString()), "TEMPLATE", Type.Missing, ref sNextDocumentNo, ref sErrMsg, oDsMapFields, ref iTemp_Id);
-                            if (iRetVal != -1)
+                            if (iRetVal != (int)Constants.OperationStatus.ERROR)
                             {
                                 sDocumentNo = sNextDocumentNo;
                                 iOperationStatus = (int)Constants.OperationStatus.SUCCESS;
